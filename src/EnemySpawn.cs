@@ -58,12 +58,11 @@ public class EnemySpawn : MonoBehaviour {
     void Update () 
     {
         // numEnemies is static and changes only through UpdateNumEnemies; each new wave starts
-        // only once it is back to zero.
-        if (numEnemies == 0)
+        // only once it is back to zero, and none comes after the last.
+        if (numEnemies == 0 && nextWave < waveEnemyNumbers.Length)
         {            
             PlaceFootSoliders();
             PlaceEnemyDrones();
-            // After the fourth wave, nextWave is 4 and indexing waveEnemyNumbers would throw.
             nextWave++;
         }
 	}
