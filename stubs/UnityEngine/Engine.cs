@@ -113,6 +113,14 @@ namespace UnityEngine
             }
         }
 
+        // To each enabled, started script of the objects that are still active.
+        static void Send(List<GameObject> now, string method)
+        {
+            foreach (GameObject o in now)
+                foreach (MonoBehaviour script in Scripts(o))
+                    if (o.activeSelf && script.enabled && script.started) Call(script, method);
+        }
+
         public static void Frame()
         {
             Time.time += Time.deltaTime;
@@ -124,9 +132,7 @@ namespace UnityEngine
                         script.started = true;
                         Call(script, "Start");
                     }
-            foreach (GameObject o in now)
-                foreach (MonoBehaviour script in Scripts(o))
-                    if (o.activeSelf && script.enabled && script.started) Call(script, "Update");
+            Send(now, "Update");
 
             now = objects.FindAll(o => o.activeSelf);
             foreach (GameObject o in now)
@@ -137,9 +143,7 @@ namespace UnityEngine
             Triggers(now);
 
             drawn.Clear();
-            foreach (GameObject o in now)
-                foreach (MonoBehaviour script in Scripts(o))
-                    if (script.enabled && script.started) Call(script, "OnGUI");
+            Send(now, "OnGUI");
             Input.down.Clear();
             click = null;
 
