@@ -698,6 +698,12 @@ public class Lvl1Boss : MonoBehaviour {
                 arc_barrage_start();
             }
 
+            // check if random chance to front barrage, yes? start the front barrage
+            if (random_number_checker(frontBarrageChance))
+            {
+                front_barrage_start();
+            }
+
             // player is within melee range
             if (distanceFromPlayer <= 10)
             {

@@ -98,6 +98,10 @@ public class BossTests
         Assert.Equal(20f, (boss.transform.position - p).magnitude, 0);
         Play.Until(() => Engine.Playing(boss) == "walkloop", 2000);
         Assert.Equal(3, Clones("explosion").Count + Clones("boss_bullet").Count - 1);
+        Keep(50, "frontbarrageaim");
+        Vector3 toHero = hero.transform.position - boss.transform.position;
+        Assert.Equal(0f, Vector3.Angle(boss.transform.forward, new Vector3(toHero.x, 0, toHero.z)), 0);
+        Play.Until(() => Engine.Playing(boss) == "walkloop", 400);
 
         Play.Set(script, "hp", 0);
         Play.Frames(1);
