@@ -55,7 +55,7 @@ public class BulletTypeTwo : MonoBehaviour {
 			Instantiate(explosion, transform.position, Quaternion.identity);
         }
 
-        if (transform.position.y < 0)
+        else if (transform.position.y < 0)
         {
             Destroy(this.gameObject);
             Instantiate(explosion, transform.position, Quaternion.identity);             

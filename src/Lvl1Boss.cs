@@ -316,9 +316,9 @@ public class Lvl1Boss : MonoBehaviour {
         movementVect = transform.TransformDirection(movementVect);
         movementVect *= speed;
         animation.Play(walkAnimation);
-        // Callers pass gravity as a negative number, so subtracting it moves up; with -9.8 the
-        // vertical speed is +9.8 times deltaTime before Move scales it by deltaTime again.
-        movementVect.y -= gravity * Time.deltaTime;
+        // Callers pass gravity as a negative number, so adding it pulls down; with -9.8 the
+        // vertical speed is -9.8 times deltaTime before Move scales it by deltaTime again.
+        movementVect.y += gravity * Time.deltaTime;
         
         charControl.Move(movementVect * Time.deltaTime);
 
@@ -605,8 +605,8 @@ public class Lvl1Boss : MonoBehaviour {
                 arc_barrage_start();
             }
 
-            // player is within melee range
-            if (distanceFromPlayer <= 10)
+            // player is within melee range, and no attack started this frame
+            if (state == BossState.MOVING && distanceFromPlayer <= 10)
             {                
                 state = BossState.IDLE;
             }
@@ -621,14 +621,14 @@ public class Lvl1Boss : MonoBehaviour {
                 swipe_attack_start();
             }            
 
-            if (distanceFromPlayer > 10)
+            else if (distanceFromPlayer > 10)
             {
                 state = BossState.MOVING;
             }
 
             // Idle holds only while the player is inside the look box in front; otherwise the boss
-            // walks again to turn and face them.
-            if (bossLookBox.check_hit(transform, player.transform.position) == false)
+            // walks again to turn and face them. A swipe started above plays out first.
+            else if (bossLookBox.check_hit(transform, player.transform.position) == false)
             {
                 state = BossState.MOVING;
             }
@@ -686,8 +686,8 @@ public class Lvl1Boss : MonoBehaviour {
                 }
             }
 
-            // check if random chance to flamethrow, yes and player is within range? flamethrow
-            if (distanceFromPlayer < 20 && random_number_checker(flamethrowChance))
+            // check if random chance to flamethrow, yes and player is within range and no jump started? flamethrow
+            if (state == BossState.MOVING && distanceFromPlayer < 20 && random_number_checker(flamethrowChance))
             {
                 flamethrower_start();
             }
@@ -698,14 +698,14 @@ public class Lvl1Boss : MonoBehaviour {
                 arc_barrage_start();
             }
 
-            // check if random chance to front barrage, yes? start the front barrage
-            if (random_number_checker(frontBarrageChance))
+            // check if random chance to front barrage, yes and no attack started? start the front barrage
+            if (state == BossState.MOVING && random_number_checker(frontBarrageChance))
             {
                 front_barrage_start();
             }
 
-            // player is within melee range
-            if (distanceFromPlayer <= 10)
+            // player is within melee range, and no attack started this frame
+            if (state == BossState.MOVING && distanceFromPlayer <= 10)
             {
                 state = BossState.IDLE;
             }
@@ -718,12 +718,12 @@ public class Lvl1Boss : MonoBehaviour {
                 swipe_attack_start();
             }
 
-            if (distanceFromPlayer > 10)
+            else if (distanceFromPlayer > 10)
             {                
                 state = BossState.MOVING;
             }
 
-            if (bossLookBox.check_hit(transform, player.transform.position) == false)
+            else if (bossLookBox.check_hit(transform, player.transform.position) == false)
             {
                 state = BossState.MOVING;
             }

@@ -12,7 +12,7 @@ public class BossTests
     static void Battle(bool land = true)
     {
         Play.Begin(1);
-        Object.Destroy(Play.Find("EnemySpawn"));
+        Play.Find("EnemySpawn").SetActive(false);
         Play.Frames(1);
         hero = Play.Find("character_hero");
         boss = Play.Find("Lvl1Boss");
@@ -29,6 +29,15 @@ public class BossTests
             boss.transform.position = new Vector3(0, boss.transform.position.y, distance);
             return Engine.Playing(boss) == clip;
         });
+    }
+
+    // The boss's roll for that attack comes up every time.
+    static void Certain(string chance)
+    {
+        object roll = Play.Get<object>(script, chance);
+        Play.Set(roll, "range", 1f);
+        Play.Set(roll, "check", 0);
+        Play.Set(script, chance, roll);
     }
 
     static List<GameObject> Clones(string name)
@@ -79,6 +88,11 @@ public class BossTests
             Assert.InRange(m.transform.position.x - hero.transform.position.x, -20, 20);
             Assert.InRange(m.transform.position.z - hero.transform.position.z, -20, 20);
         }
+
+        Certain("flamethrowChance");
+        boss.transform.position = hero.transform.position + new Vector3(0, 0, 8);
+        Play.Frames(2);
+        Assert.Equal("flamestart", Engine.Playing(boss));
     }
 
     [Fact]
@@ -102,6 +116,10 @@ public class BossTests
         Vector3 toHero = hero.transform.position - boss.transform.position;
         Assert.Equal(0f, Vector3.Angle(boss.transform.forward, new Vector3(toHero.x, 0, toHero.z)), 0);
         Play.Until(() => Engine.Playing(boss) == "walkloop", 400);
+        Certain("jumpBackChance");
+        boss.transform.position = hero.transform.position + new Vector3(0, 0, 8);
+        Play.Frames(2);
+        Assert.Equal("jumpbackstart", Engine.Playing(boss));
 
         Play.Set(script, "hp", 0);
         Play.Frames(1);
@@ -121,6 +139,18 @@ public class BossTests
         hero.transform.position = boss.transform.position + new Vector3(3, 0, 5);
         script.swipe_attack_start();
         Assert.Equal("Rightswipeaim", Engine.Playing(boss));
+    }
+
+    [Fact]
+    public void ASwipeStartedWithTheHeroBesideTheBossPlaysOut()
+    {
+        Battle();
+        Play.Until(() => Engine.Playing(boss) == "idle");
+        Certain("meleeSwipeChance");
+        hero.transform.position = boss.transform.position + boss.transform.TransformDirection(new Vector3(6, 0, 3));
+        Play.Frames(2);
+        Assert.Equal("Rightswipeaim", Engine.Playing(boss));
+        Play.Until(() => hud.curHP < 100);
     }
 
     [Fact]

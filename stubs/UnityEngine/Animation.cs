@@ -127,12 +127,15 @@ namespace UnityEngine
         }
     }
 
-    // Moves with no collision; its bounds are a box 1 wide and 2 high about its position.
+    // Moves with no collision but the level's ground, which it stays on or above at height 0; its
+    // bounds are a box 1 wide and 2 high about its position.
     public sealed class CharacterController : Collider
     {
         public void Move(Vector3 motion)
         {
-            transform.position += motion;
+            Vector3 p = transform.position + motion;
+            if (p.y < 0) p.y = 0;
+            transform.position = p;
         }
     }
 
