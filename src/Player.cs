@@ -124,6 +124,7 @@ public class Player : MonoBehaviour
 		// Set the PlayerState to idle
 		curState = Player.playerState.IDLE;
 		comboCounter = 0;
+		lastDirection = GetComponent<Transform>().rotation;
 		playerGUI = GameObject.Find("GUI").GetComponent<HealthBar>();
 	}
 	
@@ -191,9 +192,10 @@ public class Player : MonoBehaviour
 		
 		else if(curState == Player.playerState.MOVE){
 
-			// Facing snaps to the camera first, so the input turned into world space below is
-			// camera-relative. The later branches then restore or replace this facing.
-			GetComponent<Transform>().rotation = playerCamera.GetComponent<Transform>().rotation;
+			// Facing snaps to the camera's heading first, without its pitch, so the input turned
+			// into world space below is camera-relative and level. The later branches then restore
+			// or replace this facing.
+			GetComponent<Transform>().rotation = Quaternion.Euler(0, playerCamera.GetComponent<Transform>().eulerAngles.y, 0);
 			movementVector = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
 			movementVector.Normalize();
 			movementVector = GetComponent<Transform>().TransformDirection(movementVector);
@@ -203,7 +205,7 @@ public class Player : MonoBehaviour
 			if(Input.GetButton("Fire1"))
 			{
 				// lastDirection undoes the camera snap so the attack keeps the last walking
-				// facing. Before any walking frame it is the default Quaternion.
+				// facing. Before any walking frame it is the facing at start.
 				GetComponent<Transform>().rotation = lastDirection;
 				curState = Player.playerState.ATTACK;
 				ComboAnimation = GetComponent<Animation>().PlayQueued(attack[0], QueueMode.PlayNow);

@@ -79,10 +79,10 @@ public class PlayerControls : MonoBehaviour {
 		///////////////////////////////////////////////////////////
 		/// For fixing the turning of the character
 		if (Input.GetAxis("Horizontal") != 0 || Input.GetAxis("Vertical") != 0){
-			// Facing copies the camera only while already MOVING. The first frame of input uses
-			// the old facing to turn input into world space.
-			if (playerState == "MOVING"){
-				transform.rotation = mainCamera.transform.rotation;
+			// Facing copies the camera's heading, not its pitch, whenever the hero may walk, so the
+			// first frame of input already turns into world space by the camera.
+			if (playerState != "ATTACKING" && playerState != "DASH"){
+				FaceDirection(mainCamera.transform.forward);
 			}
 		}
 		///////////////////////////////////////////////////////////
@@ -168,8 +168,7 @@ public class PlayerControls : MonoBehaviour {
 		// If PlayerState is ATTACKING
 		else if(playerState == "ATTACKING")
 		{
-			// Step two uses attackAnimationSpeed for both clips. Step three forces its start clip
-			// to speed 2.
+			// Steps two and three use attackAnimationSpeed for both clips.
 			if(Input.GetButtonDown("Fire1") && comboCounter < 3)
 			{
 				if(comboCounter == 1)
@@ -190,7 +189,7 @@ public class PlayerControls : MonoBehaviour {
 	   					animation.IsPlaying(attackAnimations[4]))
 					{
 						ComboAnimation = animation.PlayQueued(attackAnimations[6], QueueMode.CompleteOthers);
-  						ComboAnimation.speed = 2;
+  						ComboAnimation.speed = attackAnimationSpeed;
 						ComboAnimation = animation.PlayQueued(attackAnimations[7], QueueMode.CompleteOthers);
   						ComboAnimation.speed = attackAnimationSpeed;
 						comboCounter++;

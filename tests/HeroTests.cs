@@ -5,11 +5,13 @@ public class HeroTests
 {
     static GameObject hero;
 
-    // The boss is taken out, so that it doesn't reach the hero during the longer tests.
+    // The boss is taken out, so that it doesn't reach the hero during the longer tests. The camera
+    // looks down at the hero, as a third-person camera does.
     static void Battle()
     {
         Play.Begin(1);
         Object.Destroy(Play.Find("Lvl1Boss"));
+        Play.Find("Main Camera").transform.LookAt(Vector3.zero);
         Play.Frames(1);
         hero = Play.Find("character_hero");
     }

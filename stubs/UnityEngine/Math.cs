@@ -131,6 +131,11 @@ namespace UnityEngine
             return AngleAxis(e.y, Vector3.up) * AngleAxis(e.x, new Vector3(1, 0, 0)) * AngleAxis(e.z, Vector3.forward);
         }
 
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            return Euler(new Vector3(x, y, z));
+        }
+
         // Each angle from 0 to 360; the inverse of Euler.
         internal Vector3 eulerAngles
         {

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    public enum Space { World, Self }
+
     public sealed class Transform : Component
     {
         internal Vector3 local;
@@ -69,6 +71,13 @@ namespace UnityEngine
             Rotate(new Vector3(x, y, z));
         }
 
+        // About the world's axes, or the object's own.
+        public void Rotate(float x, float y, float z, Space relativeTo)
+        {
+            if (relativeTo == Space.World) rotation = Quaternion.Euler(x, y, z) * rotation;
+            else Rotate(x, y, z);
+        }
+
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             Quaternion turn = Quaternion.AngleAxis(angle, axis);
@@ -85,6 +94,11 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(Vector3 point)
         {
             return rotation.Inverse() * (point - position);
+        }
+
+        public Vector3 InverseTransformDirection(Vector3 direction)
+        {
+            return rotation.Inverse() * direction;
         }
 
         public Vector3 TransformDirection(Vector3 direction)
