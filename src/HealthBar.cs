@@ -334,6 +334,21 @@ public class HealthBar : MonoBehaviour {
         if(!use_skill1) {
           GUI.DrawTexture(new Rect(skillX1,skillY,skillW,skillW),grayscale);
         }
+        //skill 2
+        GUI.DrawTexture(new Rect(skillX2,skillY,skillW,skillW),skill2);
+        if(!use_skill2) {
+          GUI.DrawTexture(new Rect(skillX2,skillY,skillW,skillW),grayscale);
+        }
+        //skill 3
+        GUI.DrawTexture(new Rect(skillX3,skillY,skillW,skillW),skill3);
+        if(!use_skill3) {
+          GUI.DrawTexture(new Rect(skillX3,skillY,skillW,skillW),grayscale);
+        }
+        //skill 4
+        GUI.DrawTexture(new Rect(skillX4,skillY,skillW,skillW),skill4);
+        if(!use_skill4) {
+          GUI.DrawTexture(new Rect(skillX4,skillY,skillW,skillW),grayscale);
+        }
 
         //draw the ability frame last
         GUI.DrawTexture(new Rect(0,abilityY,abilityW,abilityH),abilityFrame);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -17,9 +18,13 @@ public class HudTests
         return Engine.drawn.Find(d => d.label == name);
     }
 
-    static bool Greyed()
+    // The skills whose slot the grey cover lies on.
+    static string Greyed()
     {
-        return Engine.drawn.Exists(d => d.label == "grayscale");
+        var skills = new List<string>();
+        foreach (string skill in new[] { "skill1", "skill2", "skill3", "skill4" })
+            if (Engine.drawn.Exists(d => d.label == "grayscale" && d.rect.x == Texture(skill).rect.x)) skills.Add(skill);
+        return string.Join(" ", skills);
     }
 
     [Fact]
@@ -35,7 +40,7 @@ public class HudTests
         Assert.Equal(137.5f, Texture("manaFill").rect.width);
         Assert.Equal(586f, Texture("overFill").rect.width);
         Assert.True(hud.overdrive);
-        Assert.False(Greyed());
+        Assert.Equal("skill4", Greyed());
 
         Play.Run("press escape");
         Assert.Equal(new[] { "grayscale", "\"Paused\"" }, Engine.drawn.ConvertAll(d => d.label));
@@ -75,16 +80,22 @@ public class HudTests
     }
 
     [Fact]
-    public void SkillOneIsGreyedBelowFortyMana()
+    public void EachSkillIsDrawnInItsSlotAndGreyedBelowItsMana()
     {
         Battle();
         hud.adjustMana(39);
         Play.Frames(1);
-        Assert.True(Greyed());
-        Assert.True(Texture("grayscale").rect.x == Texture("skill1").rect.x);
+        Assert.Equal("skill1 skill4", Greyed());
+        Assert.Equal(new[] { 124f, 248f, 372f }, System.Array.ConvertAll(new[] { "skill2", "skill3", "skill4" }, s => Texture(s).rect.x - Texture("skill1").rect.x));
         hud.adjustMana(1);
         Play.Frames(1);
-        Assert.False(Greyed());
+        Assert.Equal("skill4", Greyed());
+        hud.adjustMana(40);
+        Play.Frames(1);
+        Assert.Equal("", Greyed());
+        hud.adjustMana(-76);
+        Play.Frames(1);
+        Assert.Equal("skill1 skill2 skill3 skill4", Greyed());
     }
 
     [Fact]
