@@ -192,9 +192,9 @@ public class EnemyDrone1 : Unit {
         if (!player.animation.IsPlaying("attack3hit")){
             attack3hit = false;
         }
-        // Returns to idle once the flinch clip ends; a new hit during the flinch restarts it
-        // through Update.
-        if (!animation.IsPlaying(flinchAnimation[0])){
+        // Returns to idle once the flinch clip ends and no strike that hit the drone still plays;
+        // a new hit during the flinch restarts it through Update.
+        if (!animation.IsPlaying(flinchAnimation[0]) && !attack1hit && !attack2hit && !attack3hit){
             state = State.IDLE;
         }
     }
@@ -263,9 +263,9 @@ public class EnemyDrone1 : Unit {
         if (!player)
         {
              Debug.LogError("In Start() of " + name + " player GameObject " + playerGameObjectName + " not found");
-             // Disabling the script does not stop this method, so the GetComponent calls below
-             // still run with a null player.
+             // Disables the script and skips the GetComponent calls below.
              enabled = false;
+             return;
         }
 
         playerPosition = player.GetComponent<Transform>();

@@ -98,17 +98,17 @@ public class Humanoid1AI : Unit {
     {
         // gets player object and find player script in that object
         player = GameObject.Find(playerGameObjectName);
-        // Disabling the script does not end Start, so a missing player still causes errors on the
-        // lines below.
+        // A missing player disables the script and ends Start here.
         if (!player)
         {
             Debug.LogError("In Start() of " + name + " player GameObject " + playerGameObjectName + " not found");
             enabled = false;
+            return;
         }
         playerPosition = player.GetComponent<Transform>();
         playerScript = player.GetComponent<Player>();
 
-        // Runs after the player lookup, so the enemy is counted even if the lookup failed.
+        // Runs after the player lookup, so the enemy is counted only once the lookup succeeded.
         base.Start();
 
         //animation setup
@@ -220,7 +220,7 @@ public class Humanoid1AI : Unit {
             }
             
             animation.Play(walkAnimation[1]);
-            animation[walkAnimation[1]].speed = speed * idleAnimationSpeed;
+            animation[walkAnimation[1]].speed = speed * walkAnimationSpeed;
 
             // The destination is picked again once the player has moved more than
             // maxAggressiveRange from it.
@@ -247,7 +247,7 @@ public class Humanoid1AI : Unit {
                 moveDestination = generate_pos();
             }
             animation.Play(walkAnimation[1]);
-            animation[walkAnimation[1]].speed = speed * idleAnimationSpeed;
+            animation[walkAnimation[1]].speed = speed * walkAnimationSpeed;
         }
         else if (state == AIState.WAIT)
         {
@@ -315,9 +315,9 @@ public class Humanoid1AI : Unit {
                 transform.Rotate(-transform.eulerAngles.x, 0, -transform.eulerAngles.z);
 				control.transform.Translate(Vector3.forward * speed * Time.deltaTime);
                 animation.Play(walkAnimation[1]);
-                animation[walkAnimation[1]].speed = speed * idleAnimationSpeed;
+                animation[walkAnimation[1]].speed = speed * walkAnimationSpeed;
             }
-            else if (attackAnimationPlayed && distance <= minAggressiveRange && !animation.IsPlaying(attackAnimation[0]) && !animation.IsPlaying(attackAnimation[1]) && !animation.IsPlaying(attackAnimation[2]))
+            else if (attackAnimationPlayed && distance <= maxAggressiveRange && !animation.IsPlaying(attackAnimation[0]) && !animation.IsPlaying(attackAnimation[1]) && !animation.IsPlaying(attackAnimation[2]))
             {
                 state = AIState.WAIT;
             }
@@ -335,7 +335,9 @@ public class Humanoid1AI : Unit {
             if (!player.animation.IsPlaying("attack3hit")){
                 attack3hit = false;
             }
-            if (!animation.IsPlaying(flinchAnimation[0]))
+            // The stun holds until the flinch ends and no strike that hit this enemy still plays,
+            // so each strike's flag is cleared before the enemy leaves HIT.
+            if (!animation.IsPlaying(flinchAnimation[0]) && !attack1hit && !attack2hit && !attack3hit)
             {
                 state = AIState.WAIT;
             }

@@ -66,6 +66,8 @@ public class EnemyTests
         Play.Until(() => Engine.Playing(soldier) == "attackhit");
         Play.Until(() => Engine.Playing(soldier) == "attackfinish");
         Assert.Equal(90f, hud.curHP);
+        hero.transform.position = soldier.transform.position + new Vector3(0, 0, 15);
+        Play.Until(() => Engine.Playing(soldier) == "shiftrightloop", 300);
 
         Play.Until(() => Engine.Playing(hero) == "idle");
         Assert.Equal(1, Count());
@@ -85,6 +87,33 @@ public class EnemyTests
         Play.Until(() => Engine.Playing(hero) == "attack2finish");
         Assert.Equal(1, Play.Get<int>(soldier.GetComponent<Humanoid1AI>(), "health"));
         Assert.Equal("flinchfront", Engine.Playing(soldier));
+    }
+
+    // A flinch clip shorter than the hero's strike doesn't shield the enemy from the next strike.
+    [Fact]
+    public void EachStrikeHitsAgainAfterAShortFlinch()
+    {
+        GameObject soldier = Battle("foot_soldier");
+        soldier.animation["flinchfront"].speed = 4;
+        Strike(soldier);
+        Strike(soldier);
+        Assert.Equal(1, Play.Get<int>(soldier.GetComponent<Humanoid1AI>(), "health"));
+
+        GameObject drone = Battle("enemy_drone_1");
+        Play.Until(() => drone.transform.position.y <= 0.4f);
+        drone.animation["flinch"].speed = 4;
+        Strike(drone);
+        Strike(drone);
+        Play.Until(() => !drone);
+    }
+
+    // A single strike, with the enemy standing still just out of its own attack range.
+    static void Strike(GameObject enemy)
+    {
+        enemy.GetComponent<Unit>().speed = 0;
+        enemy.transform.position = hero.transform.position + new Vector3(3, 0, 5);
+        Play.Run("press Fire1");
+        Play.Until(() => Engine.Playing(hero) == "idle");
     }
 
     [Fact]
