@@ -40,6 +40,16 @@ public class BossTests
         Play.Set(script, chance, roll);
     }
 
+    // With that attack's roll certain, a walking boss 8 from the hero starts the attack and keeps
+    // playing it instead of going idle in melee range.
+    static void StartsWithinMeleeRange(string chance, string clip)
+    {
+        Certain(chance);
+        boss.transform.position = hero.transform.position + new Vector3(0, 0, 8);
+        Play.Frames(2);
+        Assert.Equal(clip, Engine.Playing(boss));
+    }
+
     static List<GameObject> Clones(string name)
     {
         return Engine.objects.FindAll(o => o.name == name + "(Clone)");
@@ -89,10 +99,7 @@ public class BossTests
             Assert.InRange(m.transform.position.z - hero.transform.position.z, -20, 20);
         }
 
-        Certain("flamethrowChance");
-        boss.transform.position = hero.transform.position + new Vector3(0, 0, 8);
-        Play.Frames(2);
-        Assert.Equal("flamestart", Engine.Playing(boss));
+        StartsWithinMeleeRange("flamethrowChance", "flamestart");
     }
 
     [Fact]
@@ -116,10 +123,7 @@ public class BossTests
         Vector3 toHero = hero.transform.position - boss.transform.position;
         Assert.Equal(0f, Vector3.Angle(boss.transform.forward, new Vector3(toHero.x, 0, toHero.z)), 0);
         Play.Until(() => Engine.Playing(boss) == "walkloop", 400);
-        Certain("jumpBackChance");
-        boss.transform.position = hero.transform.position + new Vector3(0, 0, 8);
-        Play.Frames(2);
-        Assert.Equal("jumpbackstart", Engine.Playing(boss));
+        StartsWithinMeleeRange("jumpBackChance", "jumpbackstart");
 
         Play.Set(script, "hp", 0);
         Play.Frames(1);
